@@ -39,6 +39,7 @@ public class admobdemo : MonoBehaviour {
 		}
 		 if (!handlers_nacitane) {
 			rewardBasedVideo.OnAdLoaded += HandleRewardBasedVideoLoaded;
+			rewardBasedVideo.OnAdFailedToLoad += HandleRewardBasedVideoFailedToLoad;
 			rewardBasedVideo.OnAdRewarded += HandleRewardBasedVideoRewarded;
 			rewardBasedVideo.OnAdClosed += HandleRewardBasedVideoClosed;
 			handlers_nacitane = true;
