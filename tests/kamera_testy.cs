@@ -48,7 +48,7 @@ public class kamera_testy : level {
       Assert.NotEqual (0, kamera.position.x);
       hraj (2);
       Assert.True (skript.shakeDuration <= 0);
-      // Without the shake, x only eases back toward the head: 0.95 of the way left each step.
+      // Without the shake, x only eases back toward the head, keeping 0.95 of its distance each step.
       float x = kamera.position.x;
       Engine.Frame ();
       Assert.Equal (0.95f * x, kamera.position.x, 4);
