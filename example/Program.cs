@@ -62,9 +62,11 @@ public class priklad {
       Engine.Frame ();
       _ovladanie ovladanie = GameObject.Find ("ovladanie").GetComponent<_ovladanie> ();
       dotyk ("right_btn", TouchPhase.Began);
-      Debug.Log ("joystick while the finger holds right_btn: " + ovladanie.joystick01_vec ().x + ", " + ovladanie.joystick01_vec ().y);
+      Vector2 smer = ovladanie.joystick01_vec ();
+      Debug.Log ("joystick while the finger holds right_btn: " + smer.x + ", " + smer.y);
       dotyk ("right_btn", TouchPhase.Ended);
-      Debug.Log ("joystick once it is lifted: " + ovladanie.joystick01_vec ().x + ", " + ovladanie.joystick01_vec ().y);
+      smer = ovladanie.joystick01_vec ();
+      Debug.Log ("joystick once it is lifted: " + smer.x + ", " + smer.y);
 
       GameObject.Find ("ragdoll_panko/head").transform.position = new Vector3 (30, 1, 0);
       GameObject barel = GameObject.Find ("barel");
