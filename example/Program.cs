@@ -45,14 +45,14 @@ public class priklad {
       vlajka.AddComponent<animation_random_start> ();
    }
 
-   /// <summary>One finger over the button (or, with null, over no button) for one frame.</summary>
-   public static void dotyk (string tlacidlo, TouchPhase faza) {
+   /// <summary>One finger (prst) over the button (or, with null, over no button) for one frame.</summary>
+   public static void dotyk (string tlacidlo, TouchPhase faza, int prst = 0) {
       Camera kamera = Camera.main;
       Vector3 rozdiel = new Vector3 (0, 0, 0);
       if (tlacidlo != null) { rozdiel = GameObject.Find ("ovladanie/" + tlacidlo).transform.position - kamera.transform.position; }
       float pixely = Screen.height / (2 * kamera.orthographicSize);
       Vector2 bod = new Vector2 (Screen.width / 2f + rozdiel.x * pixely, Screen.height / 2f + rozdiel.y * pixely);
-      Input.touches = new[] { new Touch { fingerId = 0, position = bod, phase = faza } };
+      Input.touches = new[] { new Touch { fingerId = prst, position = bod, phase = faza } };
       Engine.Frame ();
       Input.touches = new Touch[0];
    }

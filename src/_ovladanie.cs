@@ -10,6 +10,7 @@ using UnityEngine.SceneManagement;
 public class _ovladanie : MonoBehaviour {
 
    [HideInInspector] public bool left_down, right_down, jump_down, pose_down;
+   int left_prst, right_prst, tilt_left_prst, tilt_right_prst; // the finger that pressed each held button
 
    /// <summary>
    /// Static so other scripts can read the tilt state without a reference to this component.
@@ -33,9 +34,11 @@ public class _ovladanie : MonoBehaviour {
    
    void Awake () {
 
-      // Statics outlive a scene load, so the flag is cleared here or it would carry over from the
+      // Statics outlive a scene load, so the flags are cleared here or they would carry over from the
       // previous level.
       pose_btn_vyfarbeny = false;
+      tilt_left_down = false;
+      tilt_right_down = false;
 
       left_down = false;
       right_down = false;
@@ -64,9 +67,10 @@ public class _ovladanie : MonoBehaviour {
  
    void Update () {
       // Touches are handled one by one, and each Began or Ended touch changes only the buttons its
-      // own raycast hit, so holding left and pressing jump keep both flags set.
+      // own raycast hit, so holding left and pressing jump keep both flags set. A cancelled touch
+      // counts as lifted.
       foreach (var touch in Input.touches) {
-         HandleTouch (touch.fingerId, touch.position, touch.phase);
+         HandleTouch (touch.fingerId, touch.position, touch.phase == TouchPhase.Canceled ? TouchPhase.Ended : touch.phase);
       }
       
 
@@ -84,21 +88,23 @@ public class _ovladanie : MonoBehaviour {
 
    /// <summary>
    /// A button becomes pressed only on Began over it. It is released on Ended anywhere except over
-   /// the buttons that are meant to be held along with it.
+   /// the buttons that are meant to be held along with it, and on the Ended of the finger that
+   /// pressed it wherever that is.
    /// </summary>
    void ovladanie_buttons (RaycastHit2D hit, int touchFingerId, Vector3 touchPosition, TouchPhase touchPhase) {
 
       if (hit.collider != null && hit.collider.name == "left_btn") {
          if (touchPhase == TouchPhase.Began) {
             left_down = true;
+            left_prst = touchFingerId;
             // Left and right cancel each other, so the direction always follows the last press.
             right_down = false;
          }
       }
       if (left_down) {
          // Lifting a second finger from jump, pose or a tilt button must not release movement, so
-         // an Ended over those buttons is ignored here.
-         if (hit.collider == null ||
+         // an Ended over those buttons is ignored here, unless it is the finger that pressed left.
+         if (touchFingerId == left_prst || hit.collider == null ||
              (hit.collider != null && hit.collider.name != "pose_btn" && hit.collider.name != "jump_btn" && 
                hit.collider.name != "tilt_left_btn" && hit.collider.name != "tilt_right_btn")
          ) {
@@ -111,12 +117,13 @@ public class _ovladanie : MonoBehaviour {
       if (hit.collider != null && hit.collider.name == "right_btn") {
          if (touchPhase == TouchPhase.Began) {
             right_down = true;
+            right_prst = touchFingerId;
             left_down = false;
          }
       }
 
       if (right_down) {
-         if (hit.collider == null ||
+         if (touchFingerId == right_prst || hit.collider == null ||
              (hit.collider != null && hit.collider.name != "pose_btn" && hit.collider.name != "jump_btn" && 
                hit.collider.name != "tilt_left_btn" && hit.collider.name != "tilt_right_btn")
          ) {
@@ -153,13 +160,14 @@ public class _ovladanie : MonoBehaviour {
       if (hit.collider != null && hit.collider.name == "tilt_left_btn") {
          if (touchPhase == TouchPhase.Began) {
             tilt_left_down = true;
+            tilt_left_prst = touchFingerId;
             tilt_right_down = false;
          }
       }
       if (tilt_left_down) {
          // The mirror of the movement rule: lifting a finger from left, right, pose or jump leaves
          // the tilt held.
-         if (hit.collider == null ||
+         if (touchFingerId == tilt_left_prst || hit.collider == null ||
              (hit.collider != null && hit.collider.name != "pose_btn" && hit.collider.name != "jump_btn" && 
                hit.collider.name != "left_btn" && hit.collider.name != "right_btn")
          ) {
@@ -172,12 +180,13 @@ public class _ovladanie : MonoBehaviour {
       if (hit.collider != null && hit.collider.name == "tilt_right_btn") {
          if (touchPhase == TouchPhase.Began) {
             tilt_right_down = true;
+            tilt_right_prst = touchFingerId;
             tilt_left_down = false;
          }
       }
 
       if (tilt_right_down) {
-         if (hit.collider == null ||
+         if (touchFingerId == tilt_right_prst || hit.collider == null ||
              (hit.collider != null && hit.collider.name != "pose_btn" && hit.collider.name != "jump_btn" && 
                hit.collider.name != "left_btn" && hit.collider.name != "right_btn")
          ) {

@@ -128,11 +128,15 @@ public class admobdemo : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Closing destroys the used interstitial and asks for the next load.
+	/// Closing destroys the used interstitial, makes a new one and asks it to load.
 	/// </summary>
 	public void HandleInterstitialClosed (object sender, EventArgs args) { _moje.log("HandleInterstitialClosed event received");
 	    zakrytie_reklama.SetActive (false);
 		znic_interstitial();
+		interstitial = new InterstitialAd(interstitial_id);
+		interstitial.OnAdLoaded += HandleInterstitialLoaded;
+		interstitial.OnAdFailedToLoad += HandleInterstitialFailedToLoad;
+		interstitial.OnAdClosed += HandleInterstitialClosed;
 		
 		nacitaj_reklamu ();
 

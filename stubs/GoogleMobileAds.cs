@@ -1,5 +1,6 @@
 // Stand-in of the Google Mobile Ads plug-in, an ad service that is not rebuilt: only what admobdemo
-// calls. A load makes the ad loaded at once, and Show plays a loaded ad through at once.
+// calls. A load makes the ad loaded at once, and Show plays a loaded ad through at once. A destroyed
+// interstitial loads and shows nothing.
 using System;
 
 namespace GoogleMobileAds.Api {
@@ -17,14 +18,18 @@ namespace GoogleMobileAds.Api {
    public class Reward : EventArgs {}
 
    public class InterstitialAd {
-      bool loaded;
+      bool loaded, destroyed;
       public event EventHandler<EventArgs> OnAdLoaded, OnAdClosed;
       public event EventHandler<AdFailedToLoadEventArgs> OnAdFailedToLoad;
 
       public InterstitialAd (string ad_unit_id) {}
-      public void LoadAd (AdRequest request) { loaded = true; OnAdLoaded?.Invoke (this, EventArgs.Empty); }
+      public void LoadAd (AdRequest request) {
+         if (destroyed) return;
+         loaded = true;
+         OnAdLoaded?.Invoke (this, EventArgs.Empty);
+      }
       public bool IsLoaded () { return loaded; }
-      public void Destroy () { loaded = false; }
+      public void Destroy () { loaded = false; destroyed = true; }
 
       public void Show () {
          if (!loaded) return;

@@ -189,7 +189,7 @@ namespace UnityEngine {
    public static class Application { public static bool isEditor; }
    public static class Input { public static Touch[] touches = new Touch[0]; }
 
-   public enum TouchPhase { Began, Ended }
+   public enum TouchPhase { Began, Ended, Canceled }
 
    public struct Touch {
       public int fingerId;

@@ -12,7 +12,6 @@ public abstract class level {
       _game.well_done_vybehlo = _game.failed_vybehlo = false;
       move_controller_script.cupenie = 1;
       move_controller_script.vysenie = false;
-      _ovladanie.tilt_left_down = _ovladanie.tilt_right_down = false;
       Application.isEditor = false;
       Time.deltaTime = 0.02f;
       PlayerPrefs.DeleteKey ("no_ads");

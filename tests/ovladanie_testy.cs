@@ -21,17 +21,24 @@ public class ovladanie_testy : level {
    [Fact]
    public void pohyb_drzi_pri_zdvihnuti_z_jump_ale_nie_inde () {
       dotyk ("right_btn", TouchPhase.Began);
-      dotyk ("left_btn", TouchPhase.Began);
+      dotyk ("left_btn", TouchPhase.Began, 1);
       Assert.Equal (-1, x);
       Assert.False (ovladanie.right_down);
-      dotyk ("jump_btn", TouchPhase.Began);
-      dotyk ("jump_btn", TouchPhase.Ended);
+      dotyk ("jump_btn", TouchPhase.Began, 2);
+      dotyk ("jump_btn", TouchPhase.Ended, 2);
       Assert.True (ovladanie.left_down);
       Assert.False (ovladanie.jump_down);
-      dotyk ("jump_btn", TouchPhase.Began);
+      dotyk ("jump_btn", TouchPhase.Began, 2);
       // Jump is released by a finger lifted anywhere, movement by one lifted off the held buttons.
-      dotyk (null, TouchPhase.Ended);
+      dotyk (null, TouchPhase.Ended, 2);
       Assert.False (ovladanie.jump_down);
+      Assert.Equal (0, x);
+      // The finger that pressed left releases it wherever it is lifted, and a cancelled touch is lifted.
+      dotyk ("left_btn", TouchPhase.Began, 1);
+      dotyk ("jump_btn", TouchPhase.Ended, 1);
+      Assert.False (ovladanie.left_down);
+      dotyk ("right_btn", TouchPhase.Began);
+      dotyk ("right_btn", TouchPhase.Canceled);
       Assert.Equal (0, x);
    }
 
@@ -41,14 +48,22 @@ public class ovladanie_testy : level {
       move_controller_script.cupenie = 0;
       dotyk ("pose_btn", TouchPhase.Began);
       Assert.Equal (-0.9f, y);
-      dotyk ("tilt_left_btn", TouchPhase.Began);
-      dotyk ("tilt_right_btn", TouchPhase.Began);
+      dotyk ("tilt_left_btn", TouchPhase.Began, 1);
+      dotyk ("tilt_right_btn", TouchPhase.Began, 1);
       Assert.False (_ovladanie.tilt_left_down);
       Assert.Equal (0.9f, y);
-      dotyk ("left_btn", TouchPhase.Ended);
+      dotyk ("left_btn", TouchPhase.Ended, 2);
       Assert.True (_ovladanie.tilt_right_down);
-      dotyk (null, TouchPhase.Ended);
+      dotyk (null, TouchPhase.Ended, 2);
       Assert.False (_ovladanie.tilt_right_down);
+      dotyk ("tilt_left_btn", TouchPhase.Began, 1);
+      dotyk ("right_btn", TouchPhase.Ended, 1);
+      Assert.False (_ovladanie.tilt_left_down);
+      // A new level starts with no tilt held over from the last one.
+      dotyk ("tilt_left_btn", TouchPhase.Began, 1);
+      postav_level ();
+      ovladanie = GameObject.Find ("ovladanie").GetComponent<_ovladanie> ();
+      Assert.Equal (0, y);
    }
 
    [Fact]

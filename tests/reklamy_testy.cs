@@ -27,12 +27,11 @@ public class reklamy_testy : level {
 
    [Fact]
    public void nacitana_reklama_sa_nenacitava_znova () {
+      admobdemo.nacitaj_reklamu ();
       int nacitane = 0;
       admobdemo.interstitial.OnAdLoaded += (sender, args) => nacitane++;
-      admobdemo.interstitial.Destroy ();
       admobdemo.nacitaj_reklamu ();
-      admobdemo.nacitaj_reklamu ();
-      Assert.Equal (1, nacitane);
+      Assert.Equal (0, nacitane);
    }
 
    [Fact]
