@@ -56,9 +56,9 @@ public class Awesome2DCamera : MonoBehaviour {
 
    void FixedUpdate () {
       if (target) {
-         Vector3 posNoZ = new Vector3 (0, 0, 0);
+         Vector3 shakeOffset = new Vector3 (0, 0, 0);
          if (shakeDuration > 0) {
-            posNoZ = Random.insideUnitCircle * shakeAmount;
+            shakeOffset = Random.insideUnitCircle * shakeAmount;
             shakeDuration -= Time.deltaTime;
          }
 
@@ -82,10 +82,10 @@ public class Awesome2DCamera : MonoBehaviour {
          minX = border_left + camHorzExtent;
          maxX = border_right - camHorzExtent;
         
-         Vector3 posNoNoz = transform.position;
-         posNoNoz.z = target.transform.position.z;
+         Vector3 posAtTargetZ = transform.position;
+         posAtTargetZ.z = target.transform.position.z;
 
-         Vector3 targetDirection = (target.transform.position - posNoNoz);
+         Vector3 targetDirection = (target.transform.position - posAtTargetZ);
 
          // The speed grows with distance, so the step is 10·distance·deltaTime·rychlost_svengu.
          // That behaves like an exponential approach.
@@ -100,7 +100,7 @@ public class Awesome2DCamera : MonoBehaviour {
          // offset added afterwards.
          transform.position = new Vector3 (transform.position.x, targetPos.y, transform.position.z);
 
-         transform.position = Vector3.Lerp (transform.position, targetPos, 0.25f) + posNoZ;
+         transform.position = Vector3.Lerp (transform.position, targetPos, 0.25f) + shakeOffset;
         
 
       }
